@@ -27,10 +27,14 @@ class DirectoryTreeGenerator
 
         // 将当前目录名称写入文件
         writer.WriteLine(indent + Path.GetFileName(directoryPath));
+        // Under this folder its own branch shows as a vertical bar, or as spaces after the last one.
+        string childIndent = indent.Replace("├─ ", "│  ").Replace("└─ ", "   ");
 
         // 获取当前目录中的所有子目录和文件
-        string[] directories = Directory.GetDirectories(directoryPath);
-        string[] files = Directory.GetFiles(directoryPath);
+        // A folder that may not be read lists nothing (IgnoreInaccessible); hidden entries are kept.
+        EnumerationOptions options = new EnumerationOptions { AttributesToSkip = 0 };
+        string[] directories = Directory.GetDirectories(directoryPath, "*", options);
+        string[] files = Directory.GetFiles(directoryPath, "*", options);
 
         // 先输出文件
         foreach (string file in files)
@@ -39,7 +43,7 @@ class DirectoryTreeGenerator
             // subfolder is still listed.
             if (file != outputFilePath) // 不显示输出文件
             {
-                writer.WriteLine(indent + "├─ " + Path.GetFileName(file)); // 将文件写入结构中
+                writer.WriteLine(childIndent + "├─ " + Path.GetFileName(file)); // 将文件写入结构中
             }
         }
 
@@ -49,7 +53,7 @@ class DirectoryTreeGenerator
             // Only the final subfolder gets the closing branch; every file line uses the open
             // branch.
             bool isLast = (i == directories.Length - 1);
-            string newIndent = indent + (isLast ? "└─ " : "├─ ");
+            string newIndent = childIndent + (isLast ? "└─ " : "├─ ");
 
             // 递归调用，继续遍历下一级目录
             PrintDirectoryTree(directories[i], newIndent, writer, outputFilePath);

@@ -7,7 +7,8 @@ using Xunit;
 public class DirectoryTreeGeneratorTests
 {
     // Fills a fresh temporary folder (a path ending in / is a folder, any other a file holding its own
-    // path), starts the built program there with dotnet as users do, and returns its message and tree.
+    // path; a folder named locked is made unreadable), starts the built program there with dotnet as
+    // users do, and returns its message and tree.
     static (string Root, string Message, string[] Tree) Run(params string[] paths)
     {
         string root = Directory.CreateTempSubdirectory().FullName;
@@ -17,11 +18,14 @@ public class DirectoryTreeGeneratorTests
             Directory.CreateDirectory(Path.GetDirectoryName(full));
             if (!path.EndsWith('/')) File.WriteAllText(full, path);
         }
-        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "DirectoryTreeGenerator.dll"))
-        {
-            WorkingDirectory = root,
-            RedirectStandardOutput = true
-        };
+        if (Directory.Exists(Path.Combine(root, "locked"))) File.SetUnixFileMode(Path.Combine(root, "locked"), 0);
+        string program = Path.Combine(AppContext.BaseDirectory, "DirectoryTreeGenerator.dll");
+        // Root reads every folder, so as root the program starts without that right, as a user's would.
+        var start = Environment.IsPrivilegedProcess
+            ? new ProcessStartInfo("setpriv", "--bounding-set=-dac_override,-dac_read_search dotnet " + program)
+            : new ProcessStartInfo("dotnet", program);
+        start.WorkingDirectory = root;
+        start.RedirectStandardOutput = true;
         using Process process = Process.Start(start);
         string message = process.StandardOutput.ReadToEnd().Trim();
         process.WaitForExit();
@@ -31,13 +35,13 @@ public class DirectoryTreeGeneratorTests
     [Fact]
     public void WritesTheFolderTreeAndSaysWhere()
     {
-        var (root, message, tree) = Run("a.txt", "b.txt", "d1/", "d2/inner.txt");
+        var (root, message, tree) = Run("a.txt", "b.txt", "locked/secret.txt", "d2/inner.txt");
 
         Assert.Equal("目录树结构已保存到 " + Path.Combine(root, "tree_structure.txt"), message);
         Assert.Equal(Path.GetFileName(root), tree[0]);
         Assert.Equal(new[] { "├─ a.txt", "├─ b.txt" }, tree[1..3].Order());
         Assert.Contains(string.Join("\n", tree[3..]),
-            new[] { "├─ d1\n└─ d2\n└─ ├─ inner.txt", "├─ d2\n├─ ├─ inner.txt\n└─ d1" });
+            new[] { "├─ locked\n└─ d2\n   ├─ inner.txt", "├─ d2\n│  ├─ inner.txt\n└─ locked" });
     }
 
     [Fact]
@@ -47,6 +51,6 @@ public class DirectoryTreeGeneratorTests
 
         Assert.Equal(Path.GetFileName(root), tree[0]);
         Assert.Contains(string.Join("\n", tree[1..]),
-            new[] { "├─ sub\n└─ other\n└─ ├─ tree_structure.txt", "├─ other\n├─ ├─ tree_structure.txt\n└─ sub" });
+            new[] { "├─ sub\n└─ other\n   ├─ tree_structure.txt", "├─ other\n│  ├─ tree_structure.txt\n└─ sub" });
     }
 }
