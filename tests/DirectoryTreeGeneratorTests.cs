@@ -18,7 +18,8 @@ public class DirectoryTreeGeneratorTests
             Directory.CreateDirectory(Path.GetDirectoryName(full));
             if (!path.EndsWith('/')) File.WriteAllText(full, path);
         }
-        if (Directory.Exists(Path.Combine(root, "locked"))) File.SetUnixFileMode(Path.Combine(root, "locked"), 0);
+        string locked = Path.Combine(root, "locked");
+        if (Directory.Exists(locked)) File.SetUnixFileMode(locked, 0);
         string program = Path.Combine(AppContext.BaseDirectory, "DirectoryTreeGenerator.dll");
         // Root reads every folder, so as root the program starts without that right, as a user's would.
         var start = Environment.IsPrivilegedProcess
